@@ -77,8 +77,6 @@ namespace UnityEngine {
 
 		public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
 
-		public bool CompareTag(string tag) => this.tag == tag;
-
 		// Activation wakes the scripts (Awake once, OnEnable each time); deactivation stops their coroutines.
 		public void SetActive(bool value) {
 			if (value == activeSelf) return;
@@ -96,7 +94,7 @@ namespace UnityEngine {
 		public GameObject gameObject { get; internal set; }
 		public Transform transform => gameObject.transform;
 
-		public bool CompareTag(string tag) => gameObject.CompareTag(tag);
+		public bool CompareTag(string tag) => gameObject.tag == tag;
 
 		public T GetComponent<T>() => gameObject.GetComponent<T>();
 
