@@ -71,6 +71,7 @@ public class NearMissScript : MonoBehaviour {
 
     IEnumerator multiplierTimer()
     {   
+        yellowPanel.GetComponent<Image>().canvasRenderer.SetAlpha(1);
         yellowPanel.GetComponent<Image>().CrossFadeAlpha(0, 0.2f, true);
         yield return new WaitForSeconds(0.2f);
         yellowPanel.SetActive(false);
@@ -79,6 +80,7 @@ public class NearMissScript : MonoBehaviour {
 
     IEnumerator multiplierResetTimer()
     {   
+        blackPanel.GetComponent<Image>().canvasRenderer.SetAlpha(1);
         blackPanel.GetComponent<Image>().CrossFadeAlpha(0, 1f, true);
         yield return new WaitForSeconds(1f);
         blackPanel.SetActive(false);

@@ -25,6 +25,7 @@ public class NormalBoxCollision : MonoBehaviour {
 
     public bool baseAlive = true;
     private bool notInvincible = true;
+    private int invincibleCount;
 
     void Start()
     {
@@ -87,12 +88,13 @@ public class NormalBoxCollision : MonoBehaviour {
         
         else if (enteredCollider.CompareTag("invincibility") && baseAlive)
         {     
-            // Cleared again by invincibleTimer after invincibleDuration seconds.
+            // Cleared again by invincibleTimer invincibleDuration seconds after the last pickup.
             notInvincible = false;
+            invincibleCount++;
 
             bluePanel.SetActive(true);
             
-            StartCoroutine(invincibleTimer());
+            StartCoroutine(invincibleTimer(invincibleCount));
         }
     
         else if (enteredCollider.CompareTag("portal") && baseAlive)
@@ -103,11 +105,14 @@ public class NormalBoxCollision : MonoBehaviour {
         }
    }
 
-    IEnumerator invincibleTimer()
+    IEnumerator invincibleTimer(int myInvincibleCount)
     {       
+        bluePanel.GetComponent<Image>().canvasRenderer.SetAlpha(1);
         // Invincibility ends before the 0.5 s panel fade, so the player is vulnerable while it
         // fades.
         yield return new WaitForSeconds(invincibleDuration);
+        // A later pickup started its own timer, so this older one does nothing.
+        if (myInvincibleCount != invincibleCount) yield break;
         notInvincible = true;
 
         bluePanel.GetComponent<Image>().CrossFadeAlpha(0, 0.5f, true);
@@ -117,6 +122,7 @@ public class NormalBoxCollision : MonoBehaviour {
     
     IEnumerator pointsTimer()
     {       
+        redPanel.GetComponent<Image>().canvasRenderer.SetAlpha(1);
         redPanel.GetComponent<Image>().CrossFadeAlpha(0, pointsDuration, true);
         yield return new WaitForSeconds(pointsDuration);
         redPanel.SetActive(false);

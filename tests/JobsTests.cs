@@ -256,10 +256,15 @@ public class JobsTests {
 		Assert.NotNull(GameObject.Find("VignetterRed"));
 		Engine.Run(0.5f);
 		Assert.Null(GameObject.Find("VignetterRed"));
+		Touch("points");
+		Assert.True(Find<Image>("VignetterRed").canvasRenderer.GetAlpha() > 0.5f);
 		Touch("invincibility");
+		Engine.Run(3);
+		Touch("invincibility");
+		Engine.Run(3);
 		Touch("obstacle", 0.1f);
 		Assert.True(Find<Player>("Player").alive);
-		Engine.Run(5);
+		Engine.Run(2);
 		Touch("obstacle", 0.2f);
 		Assert.False(Find<Player>("Player").alive);
 	}
@@ -297,6 +302,7 @@ public class JobsTests {
 		Touch("obstacle", 6);
 		Engine.Run(1);
 		Touch("obstacle", -6);
+		Assert.True(Find<Image>("VignetterYellow").canvasRenderer.GetAlpha() > 0.5f);
 		Engine.Frame();
 		Assert.Equal("+3", Find<Text>("Multiplier").text);
 		Engine.Run(1.5f);

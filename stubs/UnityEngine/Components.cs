@@ -33,6 +33,22 @@ namespace UnityEngine {
 		public bool enabled = true;
 	}
 
+	// Draws nothing: keeps the alpha an image is set to, or the one it has reached in a fade over game time.
+	public class CanvasRenderer {
+		float from = 1, to = 1, start, duration;
+
+		public float GetAlpha() => Time.time >= start + duration ? to : from + (to - from) * (Time.time - start) / duration;
+
+		public void SetAlpha(float alpha) => from = to = alpha;
+
+		internal void Fade(float alpha, float duration) {
+			from = GetAlpha();
+			to = alpha;
+			start = Time.time;
+			this.duration = duration;
+		}
+	}
+
 	public class Collider : Component {
 	}
 
@@ -68,10 +84,9 @@ namespace UnityEngine.UI {
 	}
 
 	public class Image : MonoBehaviour {
-		public float alpha = 1;
+		public CanvasRenderer canvasRenderer { get; } = new CanvasRenderer();
 
-		// Keeps the alpha it fades to.
-		public void CrossFadeAlpha(float alpha, float duration, bool ignoreTimeScale) => this.alpha = alpha;
+		public void CrossFadeAlpha(float alpha, float duration, bool ignoreTimeScale) => canvasRenderer.Fade(alpha, duration);
 	}
 }
 
