@@ -87,9 +87,8 @@ public class AmazonAdManagerScript : MonoBehaviour
 		p.AdFit = AdFit.FIT_TO_SCREEN_WIDTH;
 
 		// Each call creates a new ad and overwrites ad, so hideAd only closes the latest one.
-		Ad floatingAd = mobileAds.CreateFloatingBannerAd (p);
-		ad = floatingAd;
-		LoadingStarted started = mobileAds.LoadAndShowFloatingBannerAd (floatingAd);
+		ad = mobileAds.CreateFloatingBannerAd (p);
+		mobileAds.LoadAndShowFloatingBannerAd (ad);
 		
 		Debug.Log("Displaying Ad");
 	}

@@ -43,7 +43,7 @@ public class Obstacles : PooledObject {
 		transform.localPosition = new Vector3(0, Random.Range(150, 300), Random.Range(-spawnWidth, spawnWidth));
 		transform.localRotation = Quaternion.Euler(0, Random.Range(0,360), 180);
 		var ourBox = GetComponent<BoxCollider>();
-		ourBox.size = new Vector3(System.Convert.ToSingle(ourBox.size.x * 0.5), ourBox.size.y, System.Convert.ToSingle(ourBox.size.z * 0.5));
+		ourBox.size = new Vector3(ourBox.size.x * 0.5f, ourBox.size.y, ourBox.size.z * 0.5f);
 	}
     
     void Update () {

@@ -35,7 +35,7 @@ public class PlanetSpawn : MonoBehaviour {
 			// local x distance.
 			transform.localRotation = Quaternion.Euler(0, Random.Range(-15, 15), Random.Range(0,360));
 			
-			GameObject newPlanet = (GameObject)Instantiate(planet);
+			GameObject newPlanet = Instantiate(planet);
 			newPlanet.transform.parent = transform;
 			newPlanet.transform.localPosition = new Vector3(Random.Range(xspawnDistMin, xspawnDistMax), 0, 0);
 			newPlanet.transform.localRotation = Random.rotation;

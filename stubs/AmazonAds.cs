@@ -30,10 +30,6 @@ namespace com.amazon.mas.cpt.ads {
 		public bool BooleanValue;
 	}
 
-	public class LoadingStarted {
-		public bool BooleanValue;
-	}
-
 	public interface IAmazonMobileAds {
 		void AddAdLoadedListener(AdLoadedDelegate listener);
 		void AddAdFailedToLoadListener(AdFailedToLoadDelegate listener);
@@ -41,7 +37,7 @@ namespace com.amazon.mas.cpt.ads {
 		void EnableTesting(ShouldEnable enable);
 		void EnableLogging(ShouldEnable enable);
 		Ad CreateFloatingBannerAd(Placement placement);
-		LoadingStarted LoadAndShowFloatingBannerAd(Ad ad);
+		void LoadAndShowFloatingBannerAd(Ad ad);
 		void CloseFloatingBannerAd(Ad ad);
 	}
 
@@ -66,7 +62,7 @@ namespace com.amazon.mas.cpt.ads {
 
 		public Ad CreateFloatingBannerAd(Placement placement) => new Ad();
 
-		public LoadingStarted LoadAndShowFloatingBannerAd(Ad ad) {
+		public void LoadAndShowFloatingBannerAd(Ad ad) {
 			if (adToFill) {
 				shown = ad;
 				Debug.Log("Amazon: floating banner loaded and shown");
@@ -76,7 +72,6 @@ namespace com.amazon.mas.cpt.ads {
 				Debug.Log("Amazon: no ad to fill");
 				failed?.Invoke(ad);
 			}
-			return new LoadingStarted { BooleanValue = true };
 		}
 
 		public void CloseFloatingBannerAd(Ad ad) {
