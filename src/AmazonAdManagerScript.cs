@@ -31,7 +31,7 @@ public class AmazonAdManagerScript : MonoBehaviour
 			IAmazonMobileAds mobileads = AmazonMobileAdsImpl.Instance;
 
 			// Register to listen to events related to the ads being loaded/failed. 
-			mobileads.AddAdLoadedListener (new AdLoadedDelegate (EventHandler));
+			mobileads.AddAdLoadedListener (new AdLoadedDelegate (AdLoaded));
 			// Both callbacks use AdMobScr, which is assigned after registration but before any ad
 			// request is made.
 			mobileads.AddAdFailedToLoadListener (new AdFailedToLoadDelegate (Failed));
@@ -55,7 +55,7 @@ public class AmazonAdManagerScript : MonoBehaviour
 	/// On a successful load AdMob is hidden first, then flagged so its showAd stops showing the
 	/// Google banner.
 	/// </summary>
-	void EventHandler(Ad args)
+	void AdLoaded(Ad args)
 	{
 		Debug.Log("trying to hide AdMob");
 		AdMobScr.hideAd();

@@ -46,9 +46,9 @@ public class GroundSpawn : MonoBehaviour {
     }
 
     public void replacer(){
-        planeMaker testPrefab = groundPrefab.GetPooledInstance<planeMaker>();
-        testPrefab.GetComponentInChildren<MeshRenderer>().material = selectedMaterial;
-        testPrefab.transform.SetParent(transform);
+        planeMaker newPlane = groundPrefab.GetPooledInstance<planeMaker>();
+        newPlane.GetComponentInChildren<MeshRenderer>().material = selectedMaterial;
+        newPlane.transform.SetParent(transform);
     }
 
     /// <summary>
